@@ -10,6 +10,7 @@ public class EnemyBrains : MonoBehaviour {
 	
 	public int moneyBaseAmount;
 	public int randomMoneyAmount;
+	public EnemySpawner spawner;
 	
 	void FixedUpdate () {
 		
@@ -35,6 +36,7 @@ public class EnemyBrains : MonoBehaviour {
 	void OnDeath()
 	{
 		StatsCounter.kills ++;
+		if (spawner != null) spawner.EnemyCallbackDeath();
 		// Random.Range with ints excludes the max, so the extra is 0 to randomMoneyAmount - 1.
 		int moneyAmount = Random.Range(0, randomMoneyAmount) + moneyBaseAmount;
 		GameController gc = GameController.Find();

@@ -105,7 +105,7 @@ public class EnemySpawner : MonoBehaviour {
 			// checking success.
 			UnityEngine.AI.NavMesh.SamplePosition(spawnPosition, out hit, 1000, -1);
 			
-			Instantiate(enemyPrefab, hit.position, Quaternion.identity);
+			Instantiate(enemyPrefab, hit.position, Quaternion.identity).GetComponent<EnemyBrains>().spawner = this;
 			nextSpawnTime = Time.time + spawnFrequency;
 			budget --;
 		}

@@ -61,6 +61,7 @@ public class Pickup : MonoBehaviour
 	/// </summary>
 	protected void Remove()
 	{
+		PlaySound();
 		if( myGameObjectOverrride != null ) 
 			Destroy(myGameObjectOverrride);
 		else
