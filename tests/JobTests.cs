@@ -9,24 +9,24 @@ using Xunit;
 /// <summary>
 /// One test a job, each through the example's scenes from a fresh start.
 /// </summary>
-public class JobTests
+public partial class JobTests
 {
-	static void Start(string scene)
+	internal static void Start(string scene)
 	{
 		Random.InitState(7);
 		Program.Begin(scene);
 	}
 
-	static void Do(params string[] commands)
+	internal static void Do(params string[] commands)
 	{
 		foreach (string command in commands) Program.Command(command);
 	}
 
-	static GameObject Named(string name) => Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.gameObject.name == name)?.gameObject;
-	static string Shown => string.Join("|", Object.FindObjectsOfType<Text>().Select(t => t.text));
-	static string Scene => SceneManager.GetActiveScene().name;
-	static GameObject Player => GameObject.FindGameObjectWithTag("Player");
-	static float PlayerHealth => Player.GetComponent<Health>().myHealth;
+	internal static GameObject Named(string name) => Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.gameObject.name == name)?.gameObject;
+	internal static string Shown => string.Join("|", Object.FindObjectsOfType<Text>().Select(t => t.text));
+	internal static string Scene => SceneManager.GetActiveScene().name;
+	internal static GameObject ThePlayer => GameObject.FindGameObjectWithTag("Player");
+	internal static float PlayerHealth => ThePlayer.GetComponent<Health>().myHealth;
 
 	[Fact]
 	public void MainMenu()
@@ -42,6 +42,7 @@ public class JobTests
 		Assert.Equal(0.8f, AudioListener.volume);
 		Do("click ToMainMenu", "click CallQuit");
 		Assert.Equal(0.8f, Named("MasterVolume").GetComponent<Slider>().value);
+		Assert.Single(GameObject.FindGameObjectsWithTag("MusicPlayer"));
 		Assert.True(Host.quitRequested);
 	}
 
@@ -133,10 +134,10 @@ public class JobTests
 		Start("01_beach");
 		Do("goto 8 -4");
 		Assert.Contains("Press E to pickup Shotgun", Shown);
-		Assert.Equal("Pistol", Player.GetComponent<Shooting>().weapon.myName);
+		Assert.Equal("Pistol", ThePlayer.GetComponent<Shooting>().weapon.myName);
 		Do("press E");
-		Assert.Equal("Shotgun", Player.GetComponent<Shooting>().weapon.myName);
-		Assert.Equal(30, Player.GetComponent<Shooting>().ammo);
+		Assert.Equal("Shotgun", ThePlayer.GetComponent<Shooting>().weapon.myName);
+		Assert.Equal(30, ThePlayer.GetComponent<Shooting>().ammo);
 		Assert.Null(Named("WeaponPickup"));
 		Assert.Equal("reload", Named("PickupSoundSource").GetComponent<AudioSource>().clip.name);
 		Do("goto 6 -4", "goto 4 -4", "goto -4 -4", "goto -8 -4");
@@ -160,7 +161,7 @@ public class JobTests
 		Do("goto 6 -4", "press Alpha1");
 		Assert.Equal(0, GameController.Find().money);
 		Vector3 drop = Named("Medkit").transform.position;
-		Assert.InRange(Vector3.Distance(drop, Player.transform.position + Vector3.up * 20), 0, 3);
+		Assert.InRange(Vector3.Distance(drop, ThePlayer.transform.position + Vector3.up * 20), 0, 3);
 		Do("wait 3", $"goto {drop.x} {drop.z}");
 		Assert.Null(Named("Medkit"));
 		Assert.Equal(125, PlayerHealth);
@@ -227,5 +228,107 @@ public class JobTests
 		Do("goto -29 0", "wait 0.1");
 		Assert.NotNull(Named("Explosion"));
 		Assert.True(Named("Exploder").GetComponent<Health>().myHealth < 0);
+	}
+
+	[Fact]
+	public void Combat()
+	{
+		Start("01_beach");
+		Do("goto 0 -2", "face 0 -8", "press Mouse0", "wait 0.2");
+		Bullet shot = Object.FindObjectsOfType<Bullet>().Single();
+		Do("wait 1");
+		Assert.Null(Named("Barrel"));
+		Assert.Empty(Object.FindObjectsOfType<Bullet>());
+		Rigidbody crate = Named("Crate").GetComponent<Rigidbody>();
+		Assert.False(crate.isKinematic);
+		Assert.True(crate.transform.position.x > 3);
+		Assert.Equal(100, PlayerHealth);
+		Do("press Mouse0");
+		Assert.Same(shot, Object.FindObjectsOfType<Bullet>().Single());
+
+		ThePlayer.GetComponent<Shooting>().Fire2(Vector3.zero, new Vector3(0, 0, -2));
+		Do("wait 2.1");
+		Assert.NotNull(Named("Explosion"));
+		Do("wait 1");
+		Assert.InRange(PlayerHealth, 1, 90);
+		Named("Soldier").SendMessage("Hurt", 100);
+		Assert.NotNull(Named("BloodSplatter"));
+	}
+
+	[Fact]
+	public void DeathAndPause()
+	{
+		Start("01_beach");
+		Do("goto -4 -4", "goto 0 0");
+		ThePlayer.SendMessage("Hurt", 200);
+		Assert.Contains("You died :(\n3 Continues", Shown);
+		Do("click Respawn");
+		Assert.Equal(new Vector3(-4, 0, -2), ThePlayer.transform.position);
+		Assert.Equal(100, PlayerHealth);
+		Assert.Equal(2, GameController.Find().continues);
+		Assert.DoesNotContain("You died", Shown);
+		Do("press Escape");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(AudioListener.pause);
+		Do("press Escape");
+		Assert.Equal(1, Time.timeScale);
+		Do("goto 5 5", "click RestartLevel");
+		Assert.Equal(Vector3.zero, ThePlayer.transform.position);
+		Do("click ToMainMenu");
+		Assert.Equal("Menu", Scene);
+	}
+
+	[Fact]
+	public void BulletTimeAndThePauseKeepingIt()
+	{
+		Start("01_beach");
+		Do("press Mouse1");
+		Assert.Equal(0.2f, Time.timeScale);
+		Assert.Equal(0.004f, Time.fixedDeltaTime, 5);
+		Do("press Escape", "press Mouse1");
+		Assert.Equal(0, Time.timeScale);
+		Do("press Escape");
+		Assert.Equal(0.2f, Time.timeScale);
+		Do("press Mouse1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(0.02f, Time.fixedDeltaTime, 5);
+	}
+
+	[Fact]
+	public void AltEnterTogglesFullscreen()
+	{
+		Start("Menu");
+		Do("hold LeftAlt", "press Return");
+		Assert.True(Screen.fullScreen);
+		Assert.Equal(1920, Screen.width);
+		Do("press Return");
+		Assert.False(Screen.fullScreen);
+		Assert.Equal(768, Screen.height);
+	}
+
+	[Fact]
+	public void CameraTurnsAndSnaps()
+	{
+		Start("01_beach");
+		Transform camera = Named("Camera").transform;
+		Do("hold Mouse2", "axis Mouse X 6", "axis Mouse X 0");
+		Assert.Equal(30, camera.eulerAngles.y, 2);
+		Do("release Mouse2");
+		Assert.Equal(45, camera.eulerAngles.y, 2);
+	}
+
+	[Fact]
+	public void CreditsAndDemoEnd()
+	{
+		Start("Credits");
+		float start = Named("CreditsText").transform.position.y;
+		Do("wait 2");
+		Assert.Equal(start + 2, Named("CreditsText").transform.position.y, 1);
+		Assert.True(Named("Credits").GetComponent<AudioSource>().isPlaying);
+		Do("press Escape");
+		Assert.Equal("Menu", Scene);
+		Start("DemoEnd");
+		Do("click ToMain");
+		Assert.Equal("Menu", Scene);
 	}
 }
