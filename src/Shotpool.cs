@@ -35,7 +35,7 @@ public static class Shotpool
 			}
 		}
 
-		Bullet newBullet = Object.Instantiate(rocket ? rocketPrefab : shotPrefab).GetComponent<Bullet>();
+		Bullet newBullet = Object.Instantiate(rocket ? rocketPrefab : shotPrefab, Vector3.zero, Quaternion.identity).GetComponent<Bullet>();
 		pool.Add(newBullet);
 		return newBullet;
 	}

@@ -217,6 +217,7 @@ public partial class JobTests
 		Do("wait 1");
 		Assert.Equal(1, StatsCounter.kills);
 		Assert.True(soldier == null);
+		Assert.True(Named("Soldier").GetComponent<Animator>().GetBool("dead"));
 		Assert.Contains(Object.FindObjectsOfType<PickupMoney>(), m => Vector3.Distance(m.transform.position, Named("Soldier").transform.position) < 0.1f);
 		Vector3 corpse = Named("Soldier").transform.position;
 		Do("wait 1");

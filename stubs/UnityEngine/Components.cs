@@ -52,7 +52,6 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) => Values[name] = value;
 		public bool GetBool(string name) => Values.GetValueOrDefault(name) as bool? ?? false;
 		public void SetInteger(string name, int value) => Values[name] = value;
-		public int GetInteger(string name) => Values.GetValueOrDefault(name) as int? ?? 0;
 		public void SetFloat(string name, float value) => Values[name] = value;
 		public float GetFloat(string name) => Values.GetValueOrDefault(name) as float? ?? 0;
 	}

@@ -71,12 +71,6 @@ namespace UnityEngine
 			if (copy.activeSelf && !Host.loading) Host.Wake(copy);
 			return (T)map[original];
 		}
-
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			Transform from = ((original as GameObject) ?? ((Component)(Object)original).gameObject).transform;
-			return Instantiate(original, from.position, from.rotation);
-		}
 	}
 
 	public class GameObject : Object
@@ -145,15 +139,11 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 
-		public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, null, options);
-
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
 			gameObject.SendMessage(methodName, value, options);
 	}
 
-	public class Behaviour : Component { }
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool started;
 		internal List<(IEnumerator routine, string name, int frame, float until)> coroutines = new();
@@ -211,7 +201,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) => System.Console.WriteLine(message);
 		public static void LogError(object message) => System.Console.WriteLine("Error: " + message);
 		public static void LogException(System.Exception exception) => System.Console.WriteLine("Exception: " + exception);
 	}
