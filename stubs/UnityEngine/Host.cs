@@ -50,7 +50,7 @@ namespace UnityEngine
 		}
 
 		internal static IEnumerable<MonoBehaviour> Behaviours() =>
-			objects.Where(g => g.activeSelf && !g.destroyed).ToArray()
+			objects.Where(g => g.activeSelf).ToArray()
 				.SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray());
 
 		/// <summary>
@@ -78,7 +78,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		static void Send(MonoBehaviour target, string name, object arg = null)
+		internal static void Send(MonoBehaviour target, string name, object arg = null)
 		{
 			MethodInfo method = Method(target.GetType(), name);
 			if (method != null && !target.destroyed) Call(target, method, arg);

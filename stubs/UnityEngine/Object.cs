@@ -96,8 +96,8 @@ namespace UnityEngine
 		{
 			var component = new T { gameObject = this };
 			components.Add(component);
-			if (awake && component is MonoBehaviour b && Host.Method(b.GetType(), "Awake") is MethodInfo awakeMethod)
-				Host.Call(b, awakeMethod, null);
+			if (awake && component is MonoBehaviour b)
+				Host.Send(b, "Awake");
 			return component;
 		}
 
