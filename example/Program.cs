@@ -62,7 +62,6 @@ public static class Program
 			case "click": Click(words[1]); break;
 			case "slide":
 				Object.FindObjectsOfType<Slider>().First(s => s.gameObject.name == words[1]).value = Number(words[2]);
-				Click("UpdateVolume");
 				break;
 			case "wait": Host.Run(Number(words[1])); return;
 			case "look": Look(); return;
@@ -160,6 +159,7 @@ public static class Program
 		menu.masterVolumeSlider.value = 0.5f;
 		menu.musicVolumeSlider = Make("MusicVolume").AddComponent<Slider>();
 		menu.musicVolumeSlider.value = 1;
+		menu.masterVolumeSlider.onValueChanged = menu.musicVolumeSlider.onValueChanged = value => menu.UpdateVolume();
 		menu.menuBackground = Make("Background").AddComponent<Image>();
 		menu.menuBackground.sprite = Art("background");
 		menu.animeBackground = Art("anime_background");

@@ -5,11 +5,10 @@ public class Converter : MonoBehaviour {
 	public int convertationMoney = 100;
 	
 	void OnTriggerEnter (Collider hit) {
-		// Assumes only the player enters this trigger; any other collider gives a null player
-		// here.
+		// Any other collider, such as an enemy, gives a null player here.
 		Player player = hit.transform.GetComponent<Player>();
 		
-		if (player.carriedPerson != null)
+		if (player != null && player.carriedPerson != null)
 		{		
 			// convert
 			Destroy (player.carriedPerson.gameObject);	

@@ -50,8 +50,9 @@ public class Health : MonoBehaviour
 		if( bloodSplatterPrefab == null )
 			return;
 		
-		// The hit result is used even when nothing lies within 10 units below.
-		Physics.Raycast(transform.position, Vector3.down, out RaycastHit hit, 10f, levelLayers);
+		// With no level within 10 units below, the stains go around the body itself.
+		if( !Physics.Raycast(transform.position, Vector3.down, out RaycastHit hit, 10f, levelLayers) )
+			hit.point = transform.position;
 
 		// Spawn 1 - 4 bloodstains on the floor
 		for(int i = Random.Range(1, 5); i > 0; i--)

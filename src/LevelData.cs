@@ -15,6 +15,7 @@ public class LevelData : MonoBehaviour
 
 	public static LevelData Find()
 	{
-		return GameObject.FindGameObjectWithTag("LevelData").GetComponent<LevelData>();
+		GameObject levelData = GameObject.FindGameObjectWithTag("LevelData");
+		return levelData != null ? levelData.GetComponent<LevelData>() : null;
 	}
 }

@@ -21,10 +21,12 @@ public class Menu : MonoBehaviour
 
 		if( PlayerPrefs.HasKey("MusicVolume") )
 		{
-			musicVolumeSlider.value = PlayerPrefs.GetFloat("MusicVolume");
 			// Both values are read when only the music key is checked, because UpdateVolume writes
-			// both keys together.
-			masterVolumeSlider.value = PlayerPrefs.GetFloat("MasterVolume");
+			// both keys together. The master volume is read first: setting a slider calls
+			// UpdateVolume, which saves both sliders.
+			float masterVolume = PlayerPrefs.GetFloat("MasterVolume");
+			musicVolumeSlider.value = PlayerPrefs.GetFloat("MusicVolume");
+			masterVolumeSlider.value = masterVolume;
 			UpdateVolume();
 		}
 	}

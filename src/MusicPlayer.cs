@@ -10,6 +10,7 @@ public class MusicPlayer : MonoBehaviour
 	public float fadeSpeed = 0.5f;
 	private float previousVolume;
 	private bool started = false;
+	private bool fading = false;
 
 	void Awake()
 	{
@@ -52,7 +53,9 @@ public class MusicPlayer : MonoBehaviour
 
 	IEnumerator SetPlaylistCoroutine(AudioClip[] newPlaylist)
 	{
-		previousVolume = GetComponent<AudioSource>().volume;
+		// A fade cut short by a newer playlist keeps the volume from before it.
+		if( !fading )
+			previousVolume = GetComponent<AudioSource>().volume;
 
 		// has already a playlist
 		if( playlist.Length > 0 && started )
@@ -60,12 +63,14 @@ public class MusicPlayer : MonoBehaviour
 			// The fade rate scales with the starting volume, so any level takes about 1/fadeSpeed
 			// seconds; 0.5 gives two seconds.
 			float usedFadeSpeed = fadeSpeed * GetComponent<AudioSource>().volume;
+			fading = true;
 
 			while( GetComponent<AudioSource>().volume > 0 )
 			{
 				GetComponent<AudioSource>().volume -= Time.deltaTime * usedFadeSpeed;
 				yield return null;
 			}
+			fading = false;
 		}
 
 		started = true;

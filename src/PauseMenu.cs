@@ -78,7 +78,10 @@ public class PauseMenu : MonoBehaviour
 
 	public void RestartLevel()
 	{
-		// Reloading the scene resets every per-level counter, continues included.
+		// Reloading the scene resets every per-level counter, continues included; time and audio
+		// are unfrozen as in ToMainMenu.
+		AudioListener.pause = false;
+		Time.timeScale = 1;
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
 

@@ -33,7 +33,7 @@ public partial class JobTests
 	{
 		Start("Menu");
 		Assert.False(Named("CallContinue").GetComponent<Button>().interactable);
-		Do("slide MasterVolume 0.8", "click CallNightcore");
+		Do("slide MasterVolume 0.8", "slide MusicVolume 0.6", "click CallNightcore");
 		Assert.Equal(0.8f, PlayerPrefs.GetFloat("MasterVolume"));
 		Assert.Equal(1.3f, Named("MusicPlayer").GetComponent<AudioSource>().pitch);
 		Assert.Equal("anime_background", Named("Background").GetComponent<Image>().sprite.name);
@@ -42,6 +42,7 @@ public partial class JobTests
 		Assert.Equal(0.8f, AudioListener.volume);
 		Do("click ToMainMenu", "click CallQuit");
 		Assert.Equal(0.8f, Named("MasterVolume").GetComponent<Slider>().value);
+		Assert.Equal(0.8f, PlayerPrefs.GetFloat("MasterVolume"));
 		Assert.Single(GameObject.FindGameObjectsWithTag("MusicPlayer"));
 		Assert.True(Host.quitRequested);
 	}
@@ -62,6 +63,8 @@ public partial class JobTests
 		Assert.True(music.isPlaying);
 		Do("press Escape", "wait 31");
 		Assert.True(music.isPlaying);
+		Do("click ToMainMenu", "wait 1", "click CallStart", "wait 3");
+		Assert.Equal(1, music.volume);
 	}
 
 	[Fact]
@@ -273,8 +276,10 @@ public partial class JobTests
 		Assert.True(AudioListener.pause);
 		Do("press Escape");
 		Assert.Equal(1, Time.timeScale);
-		Do("goto 5 5", "click RestartLevel");
+		Do("goto 5 5", "press Escape", "click RestartLevel");
 		Assert.Equal(Vector3.zero, ThePlayer.transform.position);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(AudioListener.pause);
 		Do("click ToMainMenu");
 		Assert.Equal("Menu", Scene);
 	}

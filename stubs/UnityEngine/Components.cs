@@ -117,7 +117,14 @@ namespace UnityEngine.UI
 
 	public class Slider : Component
 	{
-		public float value;
+		/// <summary>Called whenever value changes, from the UI or from a script.</summary>
+		public System.Action<float> onValueChanged;
+		float current;
+		public float value
+		{
+			get => current;
+			set { if (value == current) return; current = value; onValueChanged?.Invoke(value); }
+		}
 	}
 
 	public class Button : Component
