@@ -34,7 +34,7 @@ public class EnemyRandomPatrol : EnemyAction {
 		// A new random goal is chosen on the first tick and whenever the current one is reached.
 		if (pathfinding.GetDistanceToGoal() < minDistance || !started)
 		{
-			Vector3 newGoal = new Vector3(0,0,0);
+			Vector3 newGoal = Vector3.zero;
 			
 			newGoal.x = Random.Range(randomAreaA.x, randomAreaB.x);
 			newGoal.y = transform.position.y;

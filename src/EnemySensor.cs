@@ -53,8 +53,7 @@ public class EnemySensor : EnemyAction {
 		}
 		
 		// Sets the brain state every tick, so other actions read HUNT or IDLE from this.
-		bool prevSee = GetSeePlayer();
-		if (prevSee)
+		if (GetSeePlayer())
 		{
 			brains.currentState = EnemyState.HUNT;
 		}
