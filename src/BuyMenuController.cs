@@ -9,7 +9,7 @@ using UnityEngine.AI;
 /// </summary>
 public class BuyMenuController : MonoBehaviour
 {
-   public Transform medikitPrefab;
+    public Transform medikitPrefab;
     public Transform[] weaponPrefabs;
     public int medikitPrice;
     public int[] weaponPrices;
